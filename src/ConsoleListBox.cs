@@ -7,6 +7,14 @@ namespace ConsoleApplication1
 {
     public class ConsoleListBox
     {
+        /// <summary>
+        /// Register the code pages so that Show can get the shift-jis encoding.
+        /// </summary>
+        static ConsoleListBox()
+        {
+            Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
+        }
+
         public ConsoleListBox()
         {
             items = new ConsoleListBoxItemCollection(this);
@@ -34,6 +42,8 @@ namespace ConsoleApplication1
             // For handling multi-byte character correctlly.
             Encoding.GetEncoding("shift-jis");
 
+            // An empty list gives a start row of -1 from Remove and RemoveAt; the top row is 0.
+            startIndex = Math.Max(startIndex, 0);
             this.startIndex = startIndex;
 
             // Set initial point.
@@ -196,7 +206,7 @@ namespace ConsoleApplication1
 
             /// <summary>
             /// Insert keeps the same item selected by shifting the index when the insertion is at
-            /// or before it; it does not redraw when the selection lies after the insertion point.
+            /// or before it; otherwise the view is redrawn from the current start row.
             /// </summary>
             public void Insert(int index, object value)
             {
@@ -205,6 +215,10 @@ namespace ConsoleApplication1
                 if (this.consoleListBox.CurrentIndex >= index)
                 {
                     this.consoleListBox.CurrentIndex += 1;
+                }
+                else
+                {
+                    this.consoleListBox.Show(this.consoleListBox.startIndex);
                 }
             }
 
@@ -282,6 +296,7 @@ namespace ConsoleApplication1
                 set
                 {
                     this.arrayList[index] = value;
+                    this.consoleListBox.Show(this.consoleListBox.startIndex);
                 }
             }
             public void CopyTo(Array array, int index)
