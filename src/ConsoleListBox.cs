@@ -206,7 +206,8 @@ namespace ConsoleApplication1
 
             /// <summary>
             /// Insert keeps the same item selected by shifting the index when the insertion is at
-            /// or before it; otherwise the view is redrawn from the current start row.
+            /// or before it; into an empty list, like Add, it selects the first item; otherwise
+            /// the view is redrawn from the current start row.
             /// </summary>
             public void Insert(int index, object value)
             {
@@ -215,6 +216,10 @@ namespace ConsoleApplication1
                 if (this.consoleListBox.CurrentIndex >= index)
                 {
                     this.consoleListBox.CurrentIndex += 1;
+                }
+                else if (this.consoleListBox.CurrentIndex == -1)
+                {
+                    this.consoleListBox.CurrentIndex = 0;
                 }
                 else
                 {
@@ -240,14 +245,20 @@ namespace ConsoleApplication1
             }
 
             /// <summary>
-            /// After removal, a selection past the new end is clamped to the last item; otherwise
+            /// After removal, a selection after the removed item moves up with it so the same item
+            /// stays selected; a selection past the new end is clamped to the last item; otherwise
             /// the view is redrawn from a start row no later than the last item.
             /// </summary>
             public void Remove(object value)
             {
+                int index = this.arrayList.IndexOf(value);
                 this.arrayList.Remove(value);
 
-                if (this.consoleListBox.CurrentIndex >
+                if (index != -1 && index < this.consoleListBox.CurrentIndex)
+                {
+                    this.consoleListBox.CurrentIndex -= 1;
+                }
+                else if (this.consoleListBox.CurrentIndex >
                     this.arrayList.Count - 1)
                 {
                     this.consoleListBox.CurrentIndex =

@@ -96,6 +96,15 @@ namespace ConsoleApplication1.Tests
             box.Items.Clear();
             Assert.Equal(-1, box.CurrentIndex);
             Assert.Empty(box.Items);
+
+            box.Items.Insert(0, "kiwi");
+            Assert.Equal(0, box.CurrentIndex);
+
+            box.Items.Add("lime");
+            box.Items.Add("mango");
+            box.CurrentIndex = 1;
+            box.Items.Remove("kiwi");
+            Assert.Equal("lime", box.CurrentItem);
         }
 
         [Fact]
