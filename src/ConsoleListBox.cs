@@ -172,7 +172,7 @@ namespace ConsoleApplication1
             /// </summary>
             public int Add(object value)
             {
-                int v = arrayList.Add(value);
+                int index = arrayList.Add(value);
                 consoleListBox.Show(this.consoleListBox.startIndex);
 
                 if (this.consoleListBox.CurrentIndex == -1)
@@ -180,7 +180,7 @@ namespace ConsoleApplication1
                     this.consoleListBox.CurrentIndex = 0;
                 }
 
-                return v;
+                return index;
             }
 
             /// <summary>
